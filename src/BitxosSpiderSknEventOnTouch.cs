@@ -1,0 +1,80 @@
+using UnityEngine;
+using Vuforia;
+
+
+/**
+ * Script on the robot that defines the behaviour of it when the user touches his shoe
+ */
+public class BitxosSpiderSknEventOnTouch : TattooEventHandler {
+	/// <summary>
+	/// Clip played once on detection before idle; it must also be in the Animation component.
+	/// </summary>
+	public AnimationClip firstAnimation; // spider have an animation that comes from hidin to stay in idle
+	/// <summary>
+	/// Animator whose "ShadowFade" state is replayed from the start on each detection.
+	/// </summary>
+	public Animator shadowFade; // to make fade it's shadow
+
+	// Use this for initialization
+	void Start () {
+		//Check there is a parent of it with SoundsManager script
+		if (gameObject.GetComponentInParent<TattooManager>() == null) {
+			// Only logs; PlayTouchSound in onObjectTouched will still throw if no TattooManager is
+			// found in the parents.
+			Debug.LogError ("Parent of <" + name +"> has not TattoSoundManager script");
+		}
+	}
+
+	/// <summary>
+	/// Touch locks for clip length plus 0.3 s, so touches during the animation are ignored.
+	/// </summary>
+	public void onObjectTouched() {
+		if (blockUserTouch == false) {
+			blockUserTouch = true; // blocks to lock animation
+			// wait to launch next animation
+			StartCoroutine("BlockUserTouch", animationOnTouch.length+0.3f); // time at least of animationOnTouch 
+			//playing sound
+			gameObject.GetComponentInParent<TattooManager>().PlayTouchSound();
+			//animation
+			StartCoroutine("playTouchAnimation", animationOnTouch.name);
+			
+		}
+	}
+
+	//when marker is detected, the object is detected. Object know model is detected
+	protected void onMarkerFound(){
+		// Base handling runs first, then the entrance sequence below.
+		base.onMarkerFound();
+
+
+		// Touches are locked for the entrance clip length plus 0.3 s.
+		blockUserTouch = true;
+		StartCoroutine("BlockUserTouch", firstAnimation.length+0.3f); // time at least of animationOnTouch 
+		// Idle is queued to cross-fade in only after the entrance clip finishes.
+		gameObject.GetComponent<Animation>().Play(firstAnimation.name);
+		gameObject.GetComponent<Animation>().CrossFadeQueued(idleAnimation.name);
+		// Layer 0, normalized time 0 restarts the fade even if it already played on an earlier
+		// detection.
+		shadowFade.Play("ShadowFade", 0, 0);
+		
+		//start music
+		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
+		// Looping suspense sound starts 0.6 s after detection, earlier than the other spider.
+		soundsManager.playSoundDelayed(SoundsManager.SOUND_BG_SUSPENS, 1, true, 0.6f);
+	}
+
+	//when marker is lost, the object is not detected anymore. Objects knows model is lost
+	protected void onMarkerLost(){
+		// Stop() also clears the queued idle if the tattoo is lost mid-entrance.
+		base.onMarkerLost();
+		//stop idle animation
+		GetComponent<Animation>().Stop(); // stop all animations
+		//stop coroutine
+		StopCoroutine("playTouchAnimation");
+		//stop music
+		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
+		// Looping sound started in onMarkerFound is stopped here.
+		soundsManager.stopSound(SoundsManager.SOUND_BG_SUSPENS);
+	}
+
+}
