@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Loads scenes on request from the host app and reports back when the requested scene is already
-/// showing.
+/// Loads scenes on request from the host app and reports back once the requested scene shows,
+/// whether it was loaded or already showing.
 /// </summary>
 public class SceneManager : MonoBehaviour {
 
@@ -42,5 +42,6 @@ public class SceneManager : MonoBehaviour {
 	}
 
 	private void SceneWasLoaded(string nameScene){
+		StartCoroutine ("isSceneLoaded");
 	}
 }

@@ -307,6 +307,8 @@ public class SoundsManager : MonoBehaviour {
 	}
 
 	public void playSoundWithVolume(string fileName, bool isBGSound, float soundVolume){
+		if(!isInShareView)
+			PlayLoadedSound (fileName, soundVolume, isBGSound);
 	}
 
 	public void playSoundDelayed(string fileName, float volume, bool isBGSound, float time){
