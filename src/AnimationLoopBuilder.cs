@@ -54,7 +54,6 @@ public class AnimationLoopBuilder : MonoBehaviour {
 
 	private void StartLoopAnimations(){
 		if (_animationsList.Length > 1) {
-			startIndex = 0;
 			StartCoroutine ("loopAnimations");
 		} else if (_animationsList.Length == 1) {
 			string animName = _animationsList[0]; 
@@ -143,7 +142,6 @@ public class AnimationLoopBuilder : MonoBehaviour {
 			yield return new WaitForSeconds (1f);	
 
 			blockUserTouch = false;
-			StartLoopAnimations ();
 
 
 			StopCoroutine ("playTouchAnimation");
