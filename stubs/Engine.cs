@@ -97,17 +97,10 @@ namespace UnityEngine {
 			return all;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			if (!Player.Send(new[] { this }, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) {
 			if (!Player.Send(hierarchy(), methodName, parameter) && options == SendMessageOptions.RequireReceiver)
@@ -133,12 +126,9 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			gameObject.BroadcastMessage(methodName, parameter, options);
 		}
@@ -149,7 +139,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
@@ -178,10 +168,6 @@ namespace UnityEngine {
 			get { return parent == null ? localRotation : parent.rotation * localRotation; }
 			set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 		}
-
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class Behaviour : Component {}

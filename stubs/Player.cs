@@ -231,14 +231,13 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return Player.deltaTime; } }
-		public static float time { get { return (float)Player.now; } }
 	}
 
 	public static class Application {
 		public static bool isEditor { get { return false; } }
 		public static bool runInBackground { get; set; }
 		/// <summary>Set by the start to a folder of this machine.</summary>
-		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "tattoos");
+		public static string persistentDataPath { get; set; }
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; } = -1;
 

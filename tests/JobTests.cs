@@ -9,7 +9,7 @@ public class JobTests {
 	[Fact]
 	public void Job01_FoundPreloadsAndTellsTheActivity_LostStopsSoundsAndClips() {
 		var lines = Play.Start("Drac", "found Drac_Joan");
-		Assert.Equal(new[] { "drac_fire" }, GameObject.Find("Audios").GetComponents<AudioSource>().Select(s => s.clip.name));
+		Assert.Equal(new[] { "drac_fire" }, Play.Loaded());
 		Assert.True(Play.Get<DracJoanEventOnTouch>("Drac_Joan").markerIsFound);
 		Assert.Equal(new[] { 0.02 }, lines.At("activity: setCurrentMarkerDetected(Drac_Joan)"));
 		Assert.Equal(new[] { 0.02 }, lines.At("Drac_Joan: animation cross-fade idle"));

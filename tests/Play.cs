@@ -29,4 +29,7 @@ static class Play {
 	}
 
 	public static T Get<T>(string objectName) { return GameObject.Find(objectName).GetComponent<T>(); }
+
+	/// <summary>The clips that SoundsManager holds loaded for interaction and extra sounds.</summary>
+	public static string[] Loaded() { return GameObject.Find("Audios").GetComponents<AudioSource>().Select(s => s.clip.name).ToArray(); }
 }

@@ -25,22 +25,20 @@ public class RuleTests {
 			AndroidJavaObject.calls.Where(c => !c.StartsWith("isSceneLoaded")));
 	}
 
-	static string[] loaded() { return GameObject.Find("Audios").GetComponents<AudioSource>().Select(s => s.clip.name).ToArray(); }
-
 	[Fact]
 	public void SoundsManagerKeepsOneTattoosSoundsAndStopsOnlyTheNamedOne() {
 		Play.Start("Bitxos", "found Bitxos_Scorpion");
 		AudioSource suspense = GameObject.Find("Audios").GetComponents<AudioSource>().First(s => s.clip.name == "suspense_ambient");
-		Assert.Equal(new[] { "scorpion_attack", "suspense_ambient" }, loaded());
+		Assert.Equal(new[] { "scorpion_attack", "suspense_ambient" }, Play.Loaded());
 		var lines = Play.Run("found Bitxos_Beetle", "tap 540 1560", "wait 0.4", "send SoundsManager stopSound escarabat");
-		Assert.Equal(new[] { "suspense_ambient", "escarabat" }, loaded());
+		Assert.Equal(new[] { "suspense_ambient", "escarabat" }, Play.Loaded());
 		Assert.Same(suspense, GameObject.Find("Audios").GetComponents<AudioSource>()[0]);
 		Assert.Equal(new[] { 0.48 }, lines.At("sound stop escarabat"));
 		Assert.True(suspense.isPlaying);
 
 		lines = Play.Start("Mironins", "found Mironins_Ubu");
 		Assert.Equal(new[] { 0.02, 0.02 }, lines.At("error: TATTOO <Mironins_Ubu> not found"));
-		Assert.Empty(loaded());
+		Assert.Empty(Play.Loaded());
 	}
 
 	[Fact]
