@@ -72,11 +72,8 @@ public static class Host {
 	// The activity's UnitySendMessage; with several arguments, the public method of that name is called
 	// with them converted to its parameter types.
 	static bool send(string objectName, string methodName, string[] args) {
-		GameObject gameObject = GameObject.Find(objectName);
-		if (gameObject == null) {
-			Player.Print("error: no object " + objectName);
-			return false;
-		}
+		GameObject gameObject = find(objectName);
+		if (gameObject == null) return false;
 		if (args.Length <= 1) {
 			gameObject.SendMessage(methodName, args.FirstOrDefault());
 			return true;
@@ -101,15 +98,18 @@ public static class Host {
 	}
 
 	static void show(string objectName) {
-		GameObject gameObject = GameObject.Find(objectName);
-		if (gameObject == null) {
-			Player.Print("error: no object " + objectName);
-			return;
-		}
+		GameObject gameObject = find(objectName);
+		if (gameObject == null) return;
 		Animation animation = gameObject.GetComponent<Animation>();
 		Player.Print(objectName + ": position " + gameObject.transform.position + ", rotation " + gameObject.transform.rotation
 			+ ", facing " + gameObject.transform.rotation * Vector3.forward
 			+ (animation == null ? "" : ", clip " + (animation.playing ?? "none")));
+	}
+
+	static GameObject find(string objectName) {
+		GameObject gameObject = GameObject.Find(objectName);
+		if (gameObject == null) Player.Print("error: no object " + objectName);
+		return gameObject;
 	}
 
 	static float number(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }

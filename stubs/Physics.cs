@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public float orthographicSize { get; set; } = 5;
 
 		/// <summary>The first camera of the scene.</summary>
-		public static Camera main { get { return Player.objects.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c); } }
+		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(); } }
 
 		public Ray ScreenPointToRay(Vector3 position) {
 			float unitsPerPixel = 2 * orthographicSize / Screen.height;
@@ -32,7 +32,7 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit();
 			if (ray.direction.magnitude == 0) return false;
 			float nearest = maxDistance;
-			foreach (BoxCollider box in Player.objects.ToArray().SelectMany(g => g.GetComponents<BoxCollider>())) {
+			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>()) {
 				Quaternion toLocal = Quaternion.Inverse(box.transform.rotation);
 				Vector3 origin = toLocal * (ray.origin - box.transform.position) - box.center;
 				Vector3 direction = toLocal * ray.direction;

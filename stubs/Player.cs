@@ -25,7 +25,7 @@ namespace UnityEngine {
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static readonly List<string> screenshots = new List<string>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		const double epsilon = 1e-6;
 
 		/// <summary>Every line printed since the last Reset.</summary>
@@ -75,10 +75,8 @@ namespace UnityEngine {
 			}
 			foreach (Coroutine c in routines.ToArray())
 				if (!c.stopped && !c.atEndOfFrame && c.frame < frame && now >= c.resumeAt - epsilon) step(c);
-			foreach (GameObject g in objects.ToArray()) {
-				foreach (Animation a in g.GetComponents<Animation>()) a.Tick();
-				foreach (AudioSource s in g.GetComponents<AudioSource>()) s.Tick();
-			}
+			foreach (Animation a in Object.FindObjectsOfType<Animation>()) a.Tick();
+			foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>()) s.Tick();
 			callAll("LateUpdate");
 			GUI.drawn.Clear();
 			callAll("OnGUI");
@@ -132,7 +130,7 @@ namespace UnityEngine {
 
 		// The most derived method of that name, private and inherited ones included.
 		internal static MethodInfo FindMethod(Type type, string methodName) {
-			string key = type.FullName + "." + methodName;
+			(Type, string) key = (type, methodName);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
