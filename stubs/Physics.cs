@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine's camera and physics: an orthographic camera turns a screen
-// pixel into a ray, and rays are cast against box colliders. It is not Unity.
+// pixel into a ray, and rays are cast against the box colliders that are switched on. It is not Unity.
 using System;
 using System.Linq;
 
@@ -19,7 +19,9 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Collider : Component {}
+	public class Collider : Component {
+		public bool enabled { get; set; } = true;
+	}
 
 	public class BoxCollider : Collider {
 		public Vector3 center { get; set; }
@@ -27,12 +29,12 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		/// <summary>The nearest box that the ray enters within maxDistance; a ray with no direction hits nothing.</summary>
+		/// <summary>The nearest enabled box that the ray enters within maxDistance; a ray with no direction hits nothing.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			if (ray.direction.magnitude == 0) return false;
 			float nearest = maxDistance;
-			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>()) {
+			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled)) {
 				Quaternion toLocal = Quaternion.Inverse(box.transform.rotation);
 				Vector3 origin = toLocal * (ray.origin - box.transform.position) - box.center;
 				Vector3 direction = toLocal * ray.direction;

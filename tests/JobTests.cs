@@ -37,9 +37,9 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_TapOnAModelsBoxTouchesItAndATapBesideDoesNot() {
-		var lines = Play.Start("Mironins", "tap 840 1560", "tap 895 1560", "tap 785 1560");
-		Assert.Equal(new[] { 0.02 }, lines.At("Mironins_Ro: animation play jump"));
+	public void Job03_TapOnAFoundModelsBoxTouchesItAndATapBesideOrOnAnUnseenOneDoesNot() {
+		var lines = Play.Start("Mironins", "tap 840 1560", "found Mironins_Ro", "tap 840 1560", "tap 895 1560", "tap 785 1560", "lost Mironins_Ro", "tap 840 1560");
+		Assert.Equal(new[] { 0.06 }, lines.At("Mironins_Ro: animation play jump"));
 	}
 
 	[Fact]
