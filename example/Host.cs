@@ -16,6 +16,7 @@ public static class Host {
 	public static void Start(string sceneName) {
 		Player.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "tattoos");
+		Directory.CreateDirectory(Application.persistentDataPath);
 		Scenes.Register();
 		Application.LoadLevel(sceneName);
 		Player.Frame();
