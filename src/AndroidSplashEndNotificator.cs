@@ -15,6 +15,8 @@ public class AndroidSplashEndNotificator : MonoBehaviour {
 		AndroidJavaObject currentActivity = javaUnityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 		if(currentActivity != null){
 			currentActivity.Call("notifyUnitySplashEnd");
+			currentActivity.Dispose();
 		}
+		javaUnityPlayer.Dispose();
 	}
 }

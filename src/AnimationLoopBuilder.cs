@@ -49,6 +49,8 @@ public class AnimationLoopBuilder : MonoBehaviour {
 	void stop(){
 		// The name must match the string used in StartCoroutine, or the loop keeps running.
 		StopCoroutine ("loopAnimations");
+		StopCoroutine ("playTouchAnimation");
+		blockUserTouch = false;
 		startIndex = 0;
 	}
 
@@ -146,8 +148,8 @@ public class AnimationLoopBuilder : MonoBehaviour {
 
 			StopCoroutine ("playTouchAnimation");
 		} else {
-			// The clip is not on this object, so wait for the default clip of a child whose states
-			// include the name, or 0 if there is none.
+			// The clip is not on this object, so wait for the length of a child's clip of that name,
+			// or 0 if there is none.
 			float length = lengthAnimationWithName(animName);
 			yield return new WaitForSeconds (length); 
 
@@ -168,7 +170,7 @@ public class AnimationLoopBuilder : MonoBehaviour {
 				if (childAnimation.GetClipCount () > 0) {
 					foreach (AnimationState state in childAnimation) {
 						if(state.name == animName){
-							return childAnimation.clip.length;
+							return state.clip.length;
 						}
 					}
 				}

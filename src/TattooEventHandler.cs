@@ -24,8 +24,7 @@ public class TattooEventHandler : MonoBehaviour {
 	}
 
 	protected IEnumerator playTouchAnimation(string animName) {
-		if (idleAnimation != null)
-			gameObject.GetComponent<Animation> ().CrossFade (animName);
+		gameObject.GetComponent<Animation> ().CrossFade (animName);
 		// The queued idle clip starts after the touch clip, so the model returns to idle without
 		// another call.
 		if (idleAnimation != null)
@@ -39,8 +38,7 @@ public class TattooEventHandler : MonoBehaviour {
 	}
 
 	protected IEnumerator playTouchAnimationNoRepeat(string animName) {
-		if (idleAnimation != null)
-			gameObject.GetComponent<Animation> ().CrossFade (animName);
+		gameObject.GetComponent<Animation> ().CrossFade (animName);
 		AnimationClip clip = GetComponent<Animation> ().GetClip(animName);
 		yield return new WaitForSeconds(clip.length);
 		StopCoroutine ("playTouchAnimation");

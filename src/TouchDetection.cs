@@ -34,10 +34,10 @@ public class TouchDetection : MonoBehaviour {
 			}
 		}
 		else {
-			if (Input.touchCount > 0) {
+			if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 				Camera cam = Camera.main;
-				// Only the first touch counts, and it fires on every frame the finger is down, not
-				// just on press.
+				// Only the first touch counts, and only on press, not on every frame the finger is
+				// down.
 				Touch touch = Input.GetTouch (0);
 				ray = cam.ScreenPointToRay(touch.position);
 			}

@@ -1,11 +1,12 @@
 // Plain stand-in for the Android activity that hosts the Unity player: the static currentActivity of
 // com.unity3d.player.UnityPlayer records and prints each call made to it. It is not Android.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
 
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		/// <summary>Each call made to the activity, as name(arguments), since the last Reset.</summary>
 		public static readonly List<string> calls = new List<string>();
 		static readonly AndroidJavaObject currentActivity = new AndroidJavaObject("android.app.Activity");
@@ -30,6 +31,9 @@ namespace UnityEngine {
 			Call(methodName, args);
 			return default(T);
 		}
+
+		/// <summary>The stand-in holds no Java reference, so there is nothing to release.</summary>
+		public void Dispose() {}
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject {

@@ -284,9 +284,9 @@ namespace UnityEngine {
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && current.Length > 0; }
 
-		/// <summary>A finger touches the screen at that pixel (from the bottom left) for the next frame.</summary>
-		public static void Tap(float x, float y) {
-			current = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) } };
+		/// <summary>A finger touches the screen at that pixel (from the bottom left) for the next frame; a later phase holds it.</summary>
+		public static void Tap(float x, float y, TouchPhase phase = TouchPhase.Began) {
+			current = new[] { new Touch { phase = phase, position = new Vector2(x, y) } };
 			mousePosition = new Vector2(x, y);
 		}
 

@@ -34,11 +34,21 @@ public class JobTests {
 		// Only the last found tattoo's sounds stay loaded.
 		Assert.Equal(new[] { 0.06 }, lines.At("sound play mussol_owl (volume 1, loop false)"));
 		Assert.Empty(lines.At("Animals_Gorilla: animation cross-fade touch"));
+
+		// A model with no idle clip still plays its touch clip.
+		Play.Start("Animals");
+		Play.Get<AnimalsOwlOnTouch>("Animals_Owl").idleAnimation = null;
+		lines = Play.Run("found Animals_Owl", "tap 1000 100");
+		Assert.Equal(new[] { 0.04 }, lines.At("Animals_Owl: animation cross-fade touch"));
 	}
 
 	[Fact]
 	public void Job03_TapOnAFoundModelsBoxTouchesItAndATapBesideOrOnAnUnseenOneDoesNot() {
-		var lines = Play.Start("Mironins", "tap 840 1560", "found Mironins_Ro", "tap 840 1560", "tap 895 1560", "tap 785 1560", "lost Mironins_Ro", "tap 840 1560");
+		Play.Start("Mironins", "tap 840 1560", "found Mironins_Ro", "tap 840 1560");
+		// A finger held on the box touches it once, when it lands.
+		Input.Tap(840, 1560, TouchPhase.Stationary);
+		Player.Frame();
+		var lines = Play.Run("tap 895 1560", "tap 785 1560", "lost Mironins_Ro", "tap 840 1560");
 		Assert.Equal(new[] { 0.06 }, lines.At("Mironins_Ro: animation play jump"));
 	}
 
@@ -118,6 +128,12 @@ public class JobTests {
 		string[] clips = lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray();
 		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "3.24 wave", "4.24 walk" }, clips);
 		Assert.Equal(new[] { 1.54 }, lines.At("error: TATTOO <Mironins_Xon> not found").Where(t => t > 1));
+
+		// Lost during the touched clip: the loop stays stopped, and touches work again once found.
+		lines = Play.Start("Mironins", "found Mironins_Xon", "wait 1.5", "send Mironins_Xon playAnimationOnTouch dance false", "wait 0.5", "lost Mironins_Xon",
+			"wait 2", "found Mironins_Xon", "send Mironins_Xon playAnimationOnTouch dance false");
+		clips = lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray();
+		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "4.08 walk", "4.10 dance" }, clips);
 	}
 
 	[Fact]
