@@ -282,7 +282,7 @@ namespace UnityEngine {
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static Vector3 mousePosition { get; private set; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && current.Length > 0; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && current.Length > 0 && current[0].phase == TouchPhase.Began; }
 
 		/// <summary>A finger touches the screen at that pixel (from the bottom left) for the next frame; a later phase holds it.</summary>
 		public static void Tap(float x, float y, TouchPhase phase = TouchPhase.Began) {

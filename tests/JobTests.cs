@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -124,16 +125,15 @@ public class JobTests {
 
 	[Fact]
 	public void Job10_AnimationLoopBuilderLoopsAndResumesAfterTheTouchedClip() {
+		string[] clips(List<string> lines) { return lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray(); }
 		var lines = Play.Start("Mironins", "found Mironins_Xon", "wait 1.5", "send Mironins_Xon playAnimationOnTouch dance true", "wait 3", "lost Mironins_Xon", "wait 2");
-		string[] clips = lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray();
-		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "3.24 wave", "4.24 walk" }, clips);
+		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "3.24 wave", "4.24 walk" }, clips(lines));
 		Assert.Equal(new[] { 1.54 }, lines.At("error: TATTOO <Mironins_Xon> not found").Where(t => t > 1));
 
 		// Lost during the touched clip: the loop stays stopped, and touches work again once found.
 		lines = Play.Start("Mironins", "found Mironins_Xon", "wait 1.5", "send Mironins_Xon playAnimationOnTouch dance false", "wait 0.5", "lost Mironins_Xon",
 			"wait 2", "found Mironins_Xon", "send Mironins_Xon playAnimationOnTouch dance false");
-		clips = lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray();
-		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "4.08 walk", "4.10 dance" }, clips);
+		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "4.08 walk", "4.10 dance" }, clips(lines));
 	}
 
 	[Fact]
