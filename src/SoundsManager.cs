@@ -180,14 +180,13 @@ public class SoundsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Keeps only the clips of the given tattoo, so memory holds one tattoo's sounds at a time. The
-	/// local names are crossed: "audios" holds background sources.
+	/// Keeps only the clips of the given tattoo, so memory holds one tattoo's sounds at a time.
 	/// </summary>
 	public void RemoveSoundsNotUsedBy(Tattoo tattoo){		
-		AudioSource[] audios = gobjAudioBG.GetComponents<AudioSource> ();
-		AudioSource[] audiosBG = gobjAudio.GetComponents<AudioSource> ();
+		AudioSource[] audiosBG = gobjAudioBG.GetComponents<AudioSource> ();
+		AudioSource[] audios = gobjAudio.GetComponents<AudioSource> ();
 
-		foreach (AudioSource audio in audios) {
+		foreach (AudioSource audio in audiosBG) {
 			if(audio.clip.name != tattoo._nameBackgroundSound){
 				Destroy (audio);
 				// Removing the key lets a later preload load the clip again.
@@ -195,7 +194,7 @@ public class SoundsManager : MonoBehaviour {
 			}
 		}
 		
-		foreach (AudioSource audio in audiosBG) {
+		foreach (AudioSource audio in audios) {
 			// Extra sounds live on the same object as interaction sounds and must be kept too.
 			if(audio.clip.name != tattoo._nameInteractionSound && !tattoo.HasExtraSoundWithName(audio.clip.name)){
 				Destroy (audio);
