@@ -35,13 +35,13 @@ public class ContinuousAutofocus : MonoBehaviour
 	
 	private void startContinuousAutofocus(){
 		Debug.Log("startContinuousAutofocus");
-		bool macroModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
-		if (!macroModeSet)
+		bool focusModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
+		if (!focusModeSet)
 		{
 			Debug.Log("Failed to set FOCUS_MODE_CONTINUOUSAUTO mode (unsupported mode).");
 
-			macroModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_TRIGGERAUTO);
-			if (macroModeSet && !isFocusActive) {
+			focusModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_TRIGGERAUTO);
+			if (focusModeSet && !isFocusActive) {
 				Debug.Log("startContinuousAutofocus startFocusTrigger" );
 				// The first trigger fires after 3 seconds, then every 2 seconds until a marker is
 				// found.
@@ -49,22 +49,22 @@ public class ContinuousAutofocus : MonoBehaviour
 				isFocusActive = true;
 			}
 
-			if (!macroModeSet)
+			if (!focusModeSet)
 			{
 				Debug.Log("Failed to set FOCUS_MODE_TRIGGERAUTO mode (unsupported mode).");
 				
-				macroModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_MACRO);
-				if (!macroModeSet)
+				focusModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_MACRO);
+				if (!focusModeSet)
 				{
 					Debug.Log("Failed to set FOCUS_MODE_MACRO mode (unsupported mode).");
 					
-					macroModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_NORMAL);
-					if (!macroModeSet)
+					focusModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_NORMAL);
+					if (!focusModeSet)
 					{
 						Debug.Log("Failed to set FOCUS_MODE_NORMAL mode (unsupported mode).");
 						
-						macroModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_INFINITY);
-						if (!macroModeSet)
+						focusModeSet = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_INFINITY);
+						if (!focusModeSet)
 						{
 							Debug.Log("Failed to set FOCUS_MODE_INFINITY mode (unsupported mode).");
 						}
