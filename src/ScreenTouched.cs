@@ -39,17 +39,17 @@ public class ScreenTouched: MonoBehaviour
 	private void callOnObjectTouchedForMarkerFound ()
 	{
 
-		// Includes inactive-free handlers on this object and all children, so several visible
+		// Takes the active handlers on this object and all its children, so several visible
 		// tattoos all react to one touch.
-		TattooEventHandler[] arrTattoManager = GetComponentsInChildren<TattooEventHandler> ();
+		TattooEventHandler[] arrTattooEventHandlers = GetComponentsInChildren<TattooEventHandler> ();
 		//call touch to all childs not only the first one
 
-		for (int i = 0; i < arrTattoManager.Length; i++) {
+		for (int i = 0; i < arrTattooEventHandlers.Length; i++) {
 			// Handlers whose tattoo is not tracked are skipped, so hidden models never animate.
-			if (arrTattoManager [i].markerIsFound) {
+			if (arrTattooEventHandlers [i].markerIsFound) {
 				// DontRequireReceiver lets objects without onObjectTouched ignore the message
 				// instead of logging an error.
-				arrTattoManager [i].BroadcastMessage ("onObjectTouched", SendMessageOptions.DontRequireReceiver);
+				arrTattooEventHandlers [i].BroadcastMessage ("onObjectTouched", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
