@@ -30,16 +30,16 @@ public class FollowUserCamera_Shark : MonoBehaviour {
 	void Update () {
 		// Eases towards the target each frame while following is on.
 		if (mustLookToMe == true) {
-			//get the vector between the pig and the robot
-			Vector3 RobotToPigVector;
+			//get the vector from this object to the target
+			Vector3 targetDir;
 			// Zeroing Y below keeps the turn around the vertical axis only, so the object never
 			// tilts.
-			RobotToPigVector = gobjToFollow.transform.position - transform.position;
+			targetDir = gobjToFollow.transform.position - transform.position;
 			//set the Y component calue to 0
-			RobotToPigVector.y = 0;
+			targetDir.y = 0;
 			//get the quaternion of that vector
-			Quaternion lookRotation = Quaternion.LookRotation(RobotToPigVector);
-			//assign to the pig that quaternion
+			Quaternion lookRotation = Quaternion.LookRotation(targetDir);
+			//turn this object towards that quaternion
 			transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime*4);
 			
 		}
@@ -68,8 +68,6 @@ public class FollowUserCamera_Shark : MonoBehaviour {
 	public void restoreOriginalPosition() {
 		// restore to original position
 		transform.localPosition = initialPosition;
-		// Slerp factor in Update is deltaTime*4, e.g. about 0.067 per frame at 60 fps, so the turn
-		// eases rather than jumps.
 		transform.localRotation = initialRotation;
 	}
 }
