@@ -94,8 +94,7 @@ public class AnimationLoopBuilder : MonoBehaviour {
 					
 					GetComponent<Animation>().CrossFade(animationName);
 
-					float waitTime = 1f;
-					yield return new WaitForSeconds(waitTime);
+					yield return new WaitForSeconds(1f);
 						
 				} //end for
 				

@@ -48,8 +48,7 @@ public class ScreenshotWithPicture : MonoBehaviour {
 
 	private bool screenshotHasBeenSaved(){
 		string path = getScreenshotSavingDirectoryPath () + mScreenshotName;
-		bool isSaved = File.Exists (path);
-		return isSaved;
+		return File.Exists (path);
 	}
 
 	private IEnumerator WaitUntilScreenshotIsSaved() {

@@ -378,7 +378,6 @@ public class SoundsManager : MonoBehaviour {
 	private string getLanguage(){
 		AndroidJavaClass jc = new AndroidJavaClass(AndroidBundleID.getPackageName());
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		string lang = jo.Call<string>("getLanguage");
-		return lang;
+		return jo.Call<string>("getLanguage");
 	}
 }
