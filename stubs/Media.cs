@@ -80,7 +80,7 @@ namespace UnityEngine {
 		}
 
 		internal void Tick() {
-			if (queued.Count > 0 && (playing == null || Player.now >= playingSince + GetClip(playing).length - 1e-6))
+			if (queued.Count > 0 && (playing == null || Player.now >= playingSince + GetClip(playing).length - Player.epsilon))
 				start(queued[0], "cross-fade");
 		}
 	}
@@ -133,7 +133,7 @@ namespace UnityEngine {
 		}
 
 		internal void Tick() {
-			if (startAt >= 0 && Player.now >= startAt - 1e-6) Play();
+			if (startAt >= 0 && Player.now >= startAt - Player.epsilon) Play();
 		}
 
 		string clipName() { return clip ? clip.name : "(no clip)"; }

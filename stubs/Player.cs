@@ -26,7 +26,7 @@ namespace UnityEngine {
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static readonly List<string> screenshots = new List<string>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		const double epsilon = 1e-6;
+		internal const double epsilon = 1e-6;
 
 		/// <summary>Every line printed since the last Reset.</summary>
 		public static readonly List<string> lines = new List<string>();
