@@ -4,7 +4,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the features rest on.</summary>
 public class RuleTests {
 
 	[Fact]

@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, run through the example's scenes as the start runs them.</summary>
-public class JobTests {
+/// <summary>One test a feature of the app, run through the example's scenes as the start runs them.</summary>
+public class FeatureTests {
 
 	[Fact]
-	public void Job01_FoundPreloadsAndTellsTheActivity_LostStopsSoundsAndClips() {
+	public void FoundPreloadsAndTellsTheActivity_LostStopsSoundsAndClips() {
 		var lines = Play.Start("Drac", "found Drac_Joan");
 		Assert.Equal(new[] { "drac_fire" }, Play.Loaded());
 		Assert.True(Play.Get<DracJoanEventOnTouch>("Drac_Joan").markerIsFound);
@@ -26,7 +26,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_ScreenTouchReachesEveryFoundModelAndNoOther() {
+	public void ScreenTouchReachesEveryFoundModelAndNoOther() {
 		var lines = Play.Start("Animals", "found Animals_Camaleon", "found Animals_Owl", "tap 1000 100", "wait 2.1");
 		foreach (string tattoo in new[] { "Animals_Camaleon", "Animals_Owl" }) {
 			Assert.Equal(new[] { 0.06 }, lines.At(tattoo + ": animation cross-fade touch"));
@@ -44,7 +44,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_TapOnAFoundModelsBoxTouchesItAndATapBesideOrOnAnUnseenOneDoesNot() {
+	public void TapOnAFoundModelsBoxTouchesItAndATapBesideOrOnAnUnseenOneDoesNot() {
 		Play.Start("Mironins", "tap 840 1560", "found Mironins_Ro", "tap 840 1560");
 		// A finger held on the box touches it once, when it lands.
 		Input.Tap(840, 1560, TouchPhase.Stationary);
@@ -54,7 +54,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_DracJoanShootsFlamesForTheTouchClip() {
+	public void DracJoanShootsFlamesForTheTouchClip() {
 		var lines = Play.Start("Drac", "found Drac_Joan", "tap 1000 100", "wait 2.1");
 		Assert.Equal(new[] { 0.04 }, lines.At("Flame Left: emitter on"));
 		Assert.Equal(new[] { 0.00, 2.04 }, lines.At("Flame Left: emitter off"));
@@ -62,7 +62,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_DracIdleSoundsLoopUntilLost() {
+	public void DracIdleSoundsLoopUntilLost() {
 		var lines = Play.Start("Drac", "found Drac_Selfie", "wait 4.1", "lost Drac_Selfie",
 			"found Drac_Guitar", "wait 4.1", "lost Drac_Guitar", "found Drac_Football", "wait 4.1", "lost Drac_Football", "wait 5");
 		Assert.Equal(new[] { 0.02, 2.02, 4.02 }, lines.At("sound play drac_iphone (volume 1, loop false)"));
@@ -74,7 +74,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_SdaFamiliaPlaysItsBackgroundAndIgnoresTouch() {
+	public void SdaFamiliaPlaysItsBackgroundAndIgnoresTouch() {
 		var lines = Play.Start("Drac", "found Drac_SdaFamilia");
 		Assert.Equal(new[] { 0.02 }, lines.At("sound play drac_king kong (volume 1, loop true)"));
 		Assert.Empty(lines.At("activity: showTouchMeIndicator()"));
@@ -84,7 +84,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_BitxosEnterThenIdleWithSuspenseUntilLost() {
+	public void BitxosEnterThenIdleWithSuspenseUntilLost() {
 		var lines = Play.Start("Bitxos", "found Bitxos_Scorpion", "wait 3.1", "tap 1000 100", "wait 0.3", "tap 1000 100", "lost Bitxos_Scorpion");
 		Assert.Equal(new[] { 0.02 }, lines.At("Bitxos_Scorpion: animation play first"));
 		Assert.Equal(new[] { 0.02, 3.46 }, lines.At("Bitxos_Scorpion: animation queue idle"));
@@ -100,7 +100,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_BeetleSuspenseOnFoundAndTouchSoundLate() {
+	public void BeetleSuspenseOnFoundAndTouchSoundLate() {
 		var lines = Play.Start("Bitxos", "found Bitxos_Beetle", "tap 540 1560", "wait 0.4");
 		Assert.Equal(new[] { 0.02 }, lines.At("sound play suspense_ambient (volume 1, loop true)"));
 		Assert.Equal(new[] { 0.04 }, lines.At("Bitxos_Beetle: animation cross-fade touch"));
@@ -108,7 +108,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_MarinsAndAnimalsPlayTheirBackgroundAndTouch() {
+	public void MarinsAndAnimalsPlayTheirBackgroundAndTouch() {
 		string[][] tattoos = {
 			new[] { "Marins", "Marins_ClownFish", "sea_ambient", "peix" }, new[] { "Marins", "Marins_Turtle", "sea_ambient", "tortuga" },
 			new[] { "Marins", "Marins_Octopus", "sea_ambient", "pop" }, new[] { "Marins", "Marins_Whale", "sea_ambient", "balena" },
@@ -124,7 +124,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_AnimationLoopBuilderLoopsAndResumesAfterTheTouchedClip() {
+	public void AnimationLoopBuilderLoopsAndResumesAfterTheTouchedClip() {
 		string[] clips(List<string> lines) { return lines.Where(l => l.Contains("Mironins_Xon: animation cross-fade")).Select(l => l.Substring(1, 6).Trim() + " " + l.Split(' ').Last()).ToArray(); }
 		var lines = Play.Start("Mironins", "found Mironins_Xon", "wait 1.5", "send Mironins_Xon playAnimationOnTouch dance true", "wait 3", "lost Mironins_Xon", "wait 2");
 		Assert.Equal(new[] { "0.02 walk", "1.02 jump", "1.54 dance", "3.24 wave", "4.24 walk" }, clips(lines));
@@ -137,7 +137,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11And12_MarkerFoundPlaysTheMainClipAndParticles() {
+	public void MarkerFoundPlaysTheMainClipAndParticles() {
 		var lines = Play.Start("Mironins", "found Mironins_Ubu", "lost Mironins_Ubu");
 		Assert.Equal(new[] { 0.02 }, lines.At("Mironins_Ubu: animation play main"));
 		Assert.Equal(new[] { 0.02 }, lines.At("Mironins_Ubu: particles play"));
@@ -145,7 +145,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_AnimationManagerPlaysAndStopsTheDefaultClip() {
+	public void AnimationManagerPlaysAndStopsTheDefaultClip() {
 		var lines = Play.Start("Mironins", "send Mironins_Nabiu PlayDefaultAnimation");
 		Assert.Equal("default", Play.Get<Animation>("Mironins_Nabiu").playing);
 		lines = Play.Run("send Mironins_Nabiu StopDefaultAnimation");
@@ -164,7 +164,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_ModelsTurnToTheCameraHorizontally() {
+	public void ModelsTurnToTheCameraHorizontally() {
 		Play.Start("Mironins");
 		Assert.True(facing("Mironins_Low").z > -0.9f);
 		Play.Run("wait 3", "found Mironins_Grin", "found Mironins_Blow", "send Mironins_Nabiu FollowShark");
@@ -179,7 +179,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_TriggerFocusRunsUntilFoundAndRestartsWhenLost() {
+	public void TriggerFocusRunsUntilFoundAndRestartsWhenLost() {
 		var lines = Play.Start("Drac", "focusmodes FOCUS_MODE_TRIGGERAUTO", "pause", "resume", "wait 5.1", "found Drac_Joan", "wait 3", "lost Drac_Joan", "wait 3.1");
 		Assert.Equal(new[] { 0.00 }, lines.At("camera: focus mode FOCUS_MODE_CONTINUOUSAUTO set"));
 		Assert.Equal(new[] { 0.04, 3.04, 5.04, 8.18, 11.18 }, lines.At("camera: focus mode FOCUS_MODE_TRIGGERAUTO set"));
@@ -187,14 +187,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16_SplashEndIsToldAfterOneSecond() {
+	public void SplashEndIsToldAfterOneSecond() {
 		var lines = Play.Start("Drac", "wait 2");
 		Assert.Equal(new[] { 1.00 }, lines.At("activity: notifyUnitySplashEnd()"));
 		Assert.True(Application.runInBackground);
 	}
 
 	[Fact]
-	public void Job17_SceneManagerLoadsOtherScenesAndTellsTheActivity() {
+	public void SceneManagerLoadsOtherScenesAndTellsTheActivity() {
 		var lines = Play.Start("Drac", "send SceneManager LoadSceneWithName Drac");
 		Assert.Equal(new[] { 0.00 }, lines.At("scene loaded: Drac"));
 		Assert.Equal(new[] { 0.00, 0.02 }, lines.At("activity: isSceneLoadedEvent(Drac)"));
@@ -213,7 +213,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job18_ScreenshotIsSavedAndTheActivityToldWithThePictureShownUntilThen() {
+	public void ScreenshotIsSavedAndTheActivityToldWithThePictureShownUntilThen() {
 		Play.Start("Drac");
 		string path = Path.Combine(Application.persistentDataPath, "shot.png");
 		File.Delete(path);
@@ -229,7 +229,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job19_ActivityPlaysAndStopsSoundsAndTheShareViewSilencesThem() {
+	public void ActivityPlaysAndStopsSoundsAndTheShareViewSilencesThem() {
 		var lines = Play.Start("Marins", "found Marins_ClownFish", "send SoundsManager playSound peix false",
 			"send SoundsManager playSoundWithVolume peix false 0.5", "send SoundsManager playSoundDelayed peix 1 false 0.5", "wait 0.6", "send SoundsManager stopSound peix");
 		Assert.Equal(new[] { 0.04, 0.58 }, lines.At("sound play peix (volume 1, loop false)"));
@@ -251,7 +251,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job20_ImportRequiredScriptsBringsTheTattooScripts() {
+	public void ImportRequiredScriptsBringsTheTattooScripts() {
 		Play.Start("Drac");
 		GameObject model = new GameObject("model");
 		model.AddComponent<ImportRequiredScripts>();
@@ -267,7 +267,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job21_RestartRhinoEnterAnimationIsBroadcastToTheHierarchy() {
+	public void RestartRhinoEnterAnimationIsBroadcastToTheHierarchy() {
 		Play.Start("Drac");
 		RhinoReceiver inside = GameObject.Find("Flame Left").AddComponent<RhinoReceiver>();
 		RhinoReceiver outside = GameObject.Find("Drac_Selfie").AddComponent<RhinoReceiver>();
@@ -277,7 +277,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job22_SampleAppUIRectScalesByTheScreenWidth() {
+	public void SampleAppUIRectScalesByTheScreenWidth() {
 		Rect rect = new SampleAppUIRect(0.1f, 0.2f, 0.5f, 0.25f).rect;
 		Assert.Equal(new[] { 108f, 216f, 540f, 270f }, new[] { rect.x, rect.y, rect.width, rect.height });
 	}
