@@ -13,7 +13,7 @@ public class DracGuitarEventOnTouch : TattooEventHandler {
 	void Start () {
 		//Check there is a parent of it with SoundsManager script
 		if (gameObject.GetComponentInParent<TattooManager>() == null) {
-			// Only logs a warning; nothing else in this class needs the TattooManager.
+			// Only logs an error; nothing else in this class needs the TattooManager.
 			Debug.LogError ("Parent of <" + name +"> has not TattoSoundManager script");
 		}
 	}

@@ -10,7 +10,7 @@ public class DracSdaFamiliaEventOnTouch : TattooEventHandler {
 	void Start () {
 		//Check there is a parent of it with SoundsManager script
 		if (gameObject.GetComponentInParent<TattooManager>() == null) {
-			// Only logs a warning; nothing else in this class needs the TattooManager.
+			// Only logs an error; nothing else in this class needs the TattooManager.
 			Debug.LogError ("Parent of <" + name +"> has not TattoSoundManager script");
 		}
 	}
