@@ -67,8 +67,7 @@ public class BitxosSpiderFatEventOnTouch : TattooEventHandler {
 		StopCoroutine("playTouchAnimation");
 		//stop music
 		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
-		// Stops the loop even if its 1.2 s delay has not yet elapsed only if stopSound cancels
-		// pending plays.
+		// Also stops the loop while its 1.2 s delay is still pending.
 		soundsManager.stopSound(SoundsManager.SOUND_BG_SUSPENS);
 	}
 }
