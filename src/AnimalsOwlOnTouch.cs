@@ -38,8 +38,6 @@ public class AnimalsOwlOnTouch : TattooEventHandler {
 	protected void onMarkerFound(){
 		// Base handling runs first, before any subclass-specific setup.
 		base.onMarkerFound();
-		
-		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
 	}
 
 	//when marker is lost, the object is not detected anymore. Objects knows model is lost

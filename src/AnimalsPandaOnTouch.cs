@@ -41,8 +41,6 @@ public class AnimalsPandaOnTouch : TattooEventHandler {
 	protected void onMarkerFound(){
 		// Base handling runs first, before any subclass-specific setup.
 		base.onMarkerFound();
-		
-		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
 	}
 
 	private void PlaySoundCrab(){

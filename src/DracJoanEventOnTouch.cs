@@ -77,8 +77,6 @@ public class DracJoanEventOnTouch : TattooEventHandler {
 	protected void onMarkerFound(){
 		// Base handling runs first, before any subclass-specific setup.
 		base.onMarkerFound();
-
-		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
 	}
 
 	private void PlaySoundCrab(){

@@ -42,7 +42,6 @@ public class MarinsOctopusEventOnTouch : TattooEventHandler {
 		base.onMarkerFound();
 		
 		//no music to play at the beggining
-		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
 	}
 
 	private void PlaySoundCrab(){

@@ -40,8 +40,6 @@ public class MarinsTurtleEventOnTouch : TattooEventHandler {
 	protected void onMarkerFound(){
 		// Base handling runs first, before any subclass-specific setup.
 		base.onMarkerFound();
-		
-		SoundsManager soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsManager>();
 	}
 
 	private void PlaySoundCrab(){
